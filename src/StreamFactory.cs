@@ -1,7 +1,5 @@
 using System.IO;
 using System.Text;
-using ZetaLongPaths;
-using EntLib5Logging;
 
 namespace FileSystemHelper
 {
